@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ResetTunnelButton : ChangePositionButton {
+	protected override void ButtonClicked () {
+		RandomMaterial.ChangeMaterial (PlayerPrefs.GetString (
+			"Tunnel Material",
+			"Cross"
+		));
+		base.ButtonClicked ();
+	}
+}

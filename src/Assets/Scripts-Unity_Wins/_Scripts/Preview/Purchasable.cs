@@ -1,0 +1,4 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class Purchasable : MonoBehaviour {}

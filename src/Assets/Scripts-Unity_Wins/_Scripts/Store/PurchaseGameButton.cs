@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PurchaseGameButton : ButtonSelected 
+{
+	protected override void ButtonClicked ()
+	{
+	}
+}

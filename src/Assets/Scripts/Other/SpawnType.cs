@@ -1,0 +1,7 @@
+public enum SpawnType
+{
+	None = 0, 
+	Horizontal, 
+	Vertical, 
+	Any
+}

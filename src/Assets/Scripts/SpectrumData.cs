@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class SpectrumData : MonoBehaviour {
+
+	public static float[] spectrum = new float[1024];
+	public static float[] colors = new float[4]; 
+	
+	void Update () {
+		audio.GetOutputData(spectrum, 0);
+		
+		int distance = spectrum.Length / colors.Length;
+		
+		for(int i = 0; i < colors.Length; i++){
+			for(int j = distance * (i + 1), k = distance * i; k < j; k++)
+				colors[i] += spectrum[k];
+			colors[i] /= distance;
+			colors[i] *= 50;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ActivateGameObjectButton : ButtonSelected
+{
+	public GameObject toActivate;
+
+	protected override void ButtonClicked()
+	{
+		toActivate.SetActive(true);
+	}
+}

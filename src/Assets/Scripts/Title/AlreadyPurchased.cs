@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AlreadyPurchased : ButtonSelected
+{
+	protected override void ButtonClicked()
+	{}
+}

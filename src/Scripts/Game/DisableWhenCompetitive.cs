@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DisableWhenCompetitive : MonoBehaviour {
+	
+	void Start () {
+		if(GameData.CurrentGameType == GameType.Competitive) {
+			transform.SetChildren(false);
+		}
+	}
+}
