@@ -150,7 +150,7 @@ public class PlayerRotate : MonoBehaviour
 		{
 			switch(Player.currentPlayerState) 
 			{
-			case Player.PlayerState.Normal:
+			case PlayerState.Alive | PlayerState.Invincible:
 				if (Player.lives > 0 && !this.zeroeingOutLabel.gameObject.activeSelf)
 				{
 					StartCoroutine(ShowRecentering());
@@ -164,7 +164,7 @@ public class PlayerRotate : MonoBehaviour
 					transform.position = Vector3.Lerp(transform.position, target.position, 2.0f * Time.deltaTime);
 				}
 				break;
-			case Player.PlayerState.Recovery:
+			case PlayerState.ChangedDirecting:
 					if (this.hitWall != null)
 					{
 						TunnelNode target = this.hitWall.closestBackNode.nextNode.nextNode.nextNode.nextNode;

@@ -13,7 +13,7 @@ public class SetTunnelButton : ButtonSelected {
 	{
 		TunnelPreviewer.tunnelTexture = transform.GetChild(0).guiTexture.texture;
 		RandomMaterial.ChangeMaterial(name);
-		if(PridaLiaStore.IsTunnelPurchased(name)){
+		if(ElevenElevenStore.IsTunnelPurchased(name)){
 			PlayerPrefs.SetString("Tunnel Material", name);
 			PlayerPrefs.Save();
 			

@@ -48,17 +48,17 @@ public class DisplayStats : MonoBehaviour
 				+ SPACING;
 			
 			UpdateDisplay();
-			PridaLiaStore.ringsPurchased += UpdateDisplay;
+			ElevenElevenStore.ringsPurchased += UpdateDisplay;
 		}
 	}
 	
 	void OnDestroy()
 	{
-		PridaLiaStore.ringsPurchased -= UpdateDisplay;
+		ElevenElevenStore.ringsPurchased -= UpdateDisplay;
 	}
 	
 	private void UpdateDisplay()
 	{
-		statValue.text = infoMinusRingsCollected + PridaLiaStore.Rings;
+		statValue.text = infoMinusRingsCollected + ElevenElevenStore.Rings;
 	}
 }

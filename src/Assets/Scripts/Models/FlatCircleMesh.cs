@@ -39,25 +39,21 @@ public class FlatCircleMesh : MonoBehaviour
 			float xC = Mathf.Cos((i % (sides+1)) * increment);
 			float yC = Mathf.Sin((i % (sides+1)) * increment);
 			
-			vertices[2*i] = new Vector3(radius * xC, radius * yC);
-			normals[2*i] = new Vector3(xC, yC);
+			vertices[i + 1] = new Vector3(radius * xC, radius * yC);
+			normals[i + 1] = new Vector3(xC, yC);
 			
-			uv[2*i] = new Vector2(1f, (float)i/sides);
+			uv[i + 1] = new Vector2(1f, (float)i/sides);
 		}
 	}
 
 	void CreateTriangles()
 	{
-		triangles = new int[3 * vertices.Length];
-		for (int i = 0; i < vertices.Length; i += 2) {
+		triangles = new int[3 * sides];
+		for (int i = 0; i < sides; i++) {
 			int pos = 3 * i;
-			triangles[pos] = i;
-			triangles[pos + 1] = i + 1;
-			triangles[pos + 2] = (i + 3) % vertices.Length;
-			
-			triangles[pos + 3] = i;
-			triangles[pos + 4] = (i + 3) % vertices.Length;
-			triangles[pos + 5] = (i + 2) % vertices.Length;
+			triangles[pos] = i + 1;
+			triangles[pos + 1] = 0;
+			triangles[pos + 2] = i + 2;
 		}
 	}
 }

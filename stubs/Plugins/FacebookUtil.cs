@@ -1,0 +1,4 @@
+// Stands in for the Facebook plugin: nothing to start here.
+public static class FacebookUtil {
+	public static void init () {}
+}
