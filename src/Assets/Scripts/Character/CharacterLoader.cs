@@ -15,13 +15,14 @@ public class CharacterLoader : MonoBehaviour {
 			meshDictionary.Add("Default", meshes[0]);
 			meshDictionary.Add("Angel", meshes[1]);
 			meshDictionary.Add("Superman", meshes[2]);
+		} {
+			GetComponent<MeshFilter>().mesh = meshDictionary[PlayerPrefs.GetString("Character Model", CustomCharacter.CHARACTER_NAMES[0])];
+			
+			string savedColor = PlayerPrefs.GetString("Character Color", "White");
+			if(!ElevenElevenStore.IsColorPurchased(savedColor)) {
+				savedColor = "White";
+			}
+			renderer.sharedMaterial.color = ElevenElevenStore.colors[savedColor];
 		}
-		GetComponent<MeshFilter>().mesh = meshDictionary[PlayerPrefs.GetString("Character Model", CustomCharacter.CHARACTER_NAMES[0])];
-		
-		string savedColor = PlayerPrefs.GetString("Character Color", "White");
-		if(!ElevenElevenStore.IsColorPurchased(savedColor)) {
-			savedColor = "White";
-		}
-		renderer.sharedMaterial.color = ElevenElevenStore.colors[savedColor];
 	}
 }

@@ -15,7 +15,7 @@ public class Player : MonoBehaviour {
 	public static PlayerState currentPlayerState {
 		get { return state; }
 		set {
-			if (value == PlayerState.Dead && state != PlayerState.Dead) {
+			if (value == PlayerState.Dead && state != PlayerState.Dead && lives > 0) {
 				lives--;
 				deaths++;
 			}
