@@ -181,7 +181,7 @@ public class DisplayPlayStats : MonoBehaviour
 		SocialUtil.reportScoreFinished += ScoresLogged;
 		SocialUtil.reportScoreFailed += ScoreLoggingFailed;
 		Debug.Log("Logging score.");
-		string modeString = PlayerPrefs.GetString("Input");
+		string modeString = GameData.CurrentGameType == GameType.Competitive ? "Hardcore" : PlayerPrefs.GetString("Input");
 		GameCenter.LogScore(playerScore, 0, "HighScores" + modeString);
 	}
 	
