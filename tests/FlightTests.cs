@@ -113,6 +113,26 @@ public class FlightTests : GameTest {
 		NoErrors();
 	}
 
+	[Theory]
+	[InlineData(true, "Touch", 50 / 60f)]
+	[InlineData(true, "Gyroscope", 1f)]
+	[InlineData(false, "Touch", 0f)]
+	public void Rule_SteeringFollowsTheInputSettingOnlyInThePaidVersion (bool paid, string input, float steer) {
+		GameData.FULL_GAME = paid;
+		PlayerPrefs.SetString("Input", input);
+		PlayerPrefs.SetInt("FirstTime" + input, 1);
+		Load(false, true);
+		Tap();
+		Host.Run(2.2f);
+		Host.GyroRate = new Vector3(0, -0.5f, 0);
+		Host.Touches.Add(new Touch { fingerId = 1, phase = TouchPhase.Began, position = new Vector2(500, 384) });
+		Host.Frame();
+		Host.Touches[0] = new Touch { fingerId = 1, phase = TouchPhase.Moved, position = new Vector2(650, 384) };
+		Host.Frame();
+		Assert.Equal(steer, MainGameScene.playerRotate.dRotation.y, 3);
+		NoErrors();
+	}
+
 	[Fact]
 	public void Job3_CollectRings_ComboScoreDoubleAt5000AndPopups () {
 		Load();
