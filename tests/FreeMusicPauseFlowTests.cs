@@ -195,7 +195,7 @@ public class FreeMusicPauseFlowTests : GameTest {
 		hold.gameObject.SetActive(false);
 		Preferences prefs = music.gameObject.AddComponent<Preferences>();
 		prefs.genericParent = new GameObject("Window").transform;
-		prefs.labels = new GUIText[0];
+		prefs.labels = new[] { Make<GUIText>("Label", null, hold) };
 		prefs.textures = new GUITexture[0];
 		prefs.buttons = new ButtonSelected[0];
 		prefs.continueButton = Button<Plain>(0.3f, 0.3f, null, hold);
@@ -204,11 +204,11 @@ public class FreeMusicPauseFlowTests : GameTest {
 		Assert.False(prefs.genericParent.gameObject.activeSelf);
 		Host.KeysDown.Add(KeyCode.Escape);
 		Host.Frame();
-		Assert.True(prefs.isOpen && prefs.genericParent.gameObject.activeSelf);
+		Assert.True(prefs.isOpen && prefs.genericParent.gameObject.activeSelf && prefs.labels[0].gameObject.activeInHierarchy);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(Playing(music));
 		Press(prefs.continueButton.guiTexture);
-		Assert.False(prefs.isOpen || prefs.genericParent.gameObject.activeSelf);
+		Assert.False(prefs.isOpen || prefs.genericParent.gameObject.activeSelf || prefs.labels[0].gameObject.activeInHierarchy);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Playing(music));
 		NoErrors();
@@ -266,6 +266,10 @@ public class FreeMusicPauseFlowTests : GameTest {
 		Assert.True(practice == null);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(DontDestroy)));
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Press(Button<StartSceneButton>(0.1f, 0.9f, b => b.GetComponent<StartScene>().sceneName = "Title").guiTexture);
+		Host.Run(1.2f);
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.Equal("Title", Loading.SCENE_TO_LOAD);
 		NoErrors();
 	}
 

@@ -44,6 +44,10 @@ public class MenuSocialTextMeshTests : GameTest {
 		credits.SetActive(false);
 		ChangePositionButton go = Button<ChangePositionButton>(0.2f, 0.2f, b => { b.positionToChange = menu; b.moveTo = options; });
 		ActivateGameObjectButton open = Button<ActivateGameObjectButton>(0.8f, 0.2f, b => b.toActivate = credits);
+		ChangePositionRingButton back = Button<ChangePositionRingButton>(0.5f, 0.8f, b => b.positionToChange = menu);
+		Make<SetChangePositionRingButton>("Get Rings", s => s.ringButton = back);
+		Rotate spin = Make<Rotate>("Title Text", r => { r.axis = Vector3.up; r.angularSpeed = 10; r.touchAreas = new Rect[2]; });
+		GameObject[] gone = { Button<MoveToGetRingsButton>(0.5f, 0.5f).gameObject, Button<PurchaseRingsButton>(0.5f, 0.5f).gameObject };
 		Press(go);
 		Assert.True(menu.moving);
 		Host.Run(1.1f);
@@ -54,6 +58,12 @@ public class MenuSocialTextMeshTests : GameTest {
 		Assert.Equal(-20f, menu.transform.position.x, 3);
 		Press(open);
 		Assert.True(credits.activeSelf);
+		Assert.True(gone[0] == null && gone[1] == null);
+		ChangePositionRingButton.PreviousPosition = title;
+		Press(back);
+		Host.Run(2.1f);
+		Assert.Equal(0f, menu.transform.position.x, 3);
+		Assert.InRange(spin.transform.eulerAngles.y, 20, 90);
 		NoErrors();
 	}
 
@@ -63,11 +73,12 @@ public class MenuSocialTextMeshTests : GameTest {
 		EtceteraUtil.alertButtonClicked = null;
 		TwitterUtil.loginSucceededEvent = null;
 		Sounds();
-		Make<GameCenter>("Game Center");
+		Make<GameCenter>("Game Center", g => g.gameObject.AddComponent<Achievements>().achievementNames = new[] { "1000" });
 		PlayerPrefs.SetInt("HighScoresTouch", 4321);
 		AchievementsButton achievements = Button<AchievementsButton>(0.2f, 0.2f);
 		TwitterButtonSelected tweet = Button<TwitterButtonSelected>(0.5f, 0.2f);
 		VisitButton visit = Button<VisitButton>(0.8f, 0.2f, b => b.url = "http://visit.example");
+		OpenURLButton site = Button<OpenURLButton>(0.5f, 0.6f, b => b.URL = "http://site.example");
 		string log = Out(() => {
 			Press(achievements);
 			Host.Run(0.1f);
@@ -75,11 +86,15 @@ public class MenuSocialTextMeshTests : GameTest {
 			Press(tweet);
 			EtceteraUtil.alertButtonClicked("Yes");
 			Press(visit);
+			Press(site);
+			GameCenter.controller.StartCoroutine(GameCenter.LogAchievement("1000", 100));
 		});
 		Assert.Contains("Alert: Trying to log in to Google Play...", log);
 		Assert.Contains("Alert: Not logged in to Google Play.", log);
 		Assert.Contains("Tweet: My high score in #WarpTunnel is 4321. Good luck beating that! http://short.example/Warp-Tunnel", log);
 		Assert.Equal("http://visit.example", Host.LastOpenedURL);
+		Assert.Contains("Web page: http://site.example", log);
+		Assert.True(GameCenter.Achieved("1000"));
 		NoErrors();
 	}
 
@@ -94,6 +109,7 @@ public class MenuSocialTextMeshTests : GameTest {
 			text = s.gameObject.AddComponent<GUIText>();
 			text.text = "Score: 10";
 		});
+		SetFont2 label = Make<SetFont2>("Label", s => s.gameObject.AddComponent<GUIText>().text = "Hello");
 		GUITexture logo = null;
 		Make<TextureRatio>("Logo", r => {
 			logo = r.gameObject.AddComponent<GUITexture>();
@@ -103,6 +119,9 @@ public class MenuSocialTextMeshTests : GameTest {
 		});
 		Host.Frame();
 		Assert.Same(white, text.font);
+		Assert.Same(black, label.guiText.font);
+		// SetFont2's line is 24% of the screen high.
+		Assert.Equal(0.24f * 768, 19.2f * label.transform.localScale.y * 768 / 205, 2);
 		// A line is 0.7 * 5% of the screen high (CalcSize: 16px font gives 19.2px lines).
 		Assert.Equal(0.035f * 768, 19.2f * score.transform.localScale.y * 768 / 205, 2);
 		text.text = new string('x', 100);
@@ -116,6 +135,7 @@ public class MenuSocialTextMeshTests : GameTest {
 	[Fact]
 	public void FlatCircleIsBuiltFromCentreAndRimTrianglesAndAnimationsCycle () {
 		FlatCircleMesh disc = Make<FlatCircleMesh>("Disc", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 6; c.radius = 2; });
+		Mesh tube = Make<CustomCylinder>("Tube", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 4; c.gameObject.AddComponent<InvertNormals>(); }).GetComponent<MeshFilter>().sharedMesh;
 		GameObject[] frames = { new GameObject("F0"), new GameObject("F1"), new GameObject("F2") };
 		Make<SimpleAnimation>("Anim", a => { a.frames = frames; a.timePerFrame = 0.5f; });
 		Host.Frame();
@@ -125,6 +145,9 @@ public class MenuSocialTextMeshTests : GameTest {
 		int[] t = mesh.triangles;
 		Assert.Equal(Vector3.zero, v[0]);
 		Assert.Equal(6 * 3, t.Length);
+		// A tube of 4 sides and 2 segments: 5 x 3 vertices, its inward normals turned out.
+		Assert.Equal(15, tube.vertices.Length);
+		Assert.Equal(Vector3.right, tube.normals[0]);
 		float area = 0;
 		for (int i = 0; i < t.Length; i += 3) {
 			Assert.Contains(0, new[] { t[i], t[i + 1], t[i + 2] });

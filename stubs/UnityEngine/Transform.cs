@@ -12,11 +12,13 @@ namespace UnityEngine {
 		internal List<Transform> kids = new List<Transform>();
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value; } }
+		public Quaternion localRotation { get { return lr; } set { lr = Safe(value); } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
 		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 position { get { return par == null ? lp : par.Point(lp); } set { lp = par == null ? value : par.InversePoint(value); } }
-		public Quaternion rotation { get { return par == null ? lr : par.rotation * lr; } set { lr = par == null ? value : Quaternion.Inverse(par.rotation) * value; } }
+		public Quaternion rotation { get { return par == null ? lr : par.rotation * lr; } set { lr = Safe(par == null ? value : Quaternion.Inverse(par.rotation) * value); } }
+		// Unity takes a zero quaternion as no rotation.
+		static Quaternion Safe (Quaternion q) { return q.x == 0 && q.y == 0 && q.z == 0 && q.w == 0 ? Quaternion.identity : q; }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return par == null ? ls : Vector3.Scale(par.lossyScale, ls); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -40,7 +42,7 @@ namespace UnityEngine {
 			}
 		}
 		internal void Attach (Transform p) {
-			if (par != null) par.kids.Remove(this);
+			if ((object)par != null) par.kids.Remove(this);
 			par = p;
 			if (p != null) p.kids.Add(this);
 		}

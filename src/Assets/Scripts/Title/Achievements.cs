@@ -51,6 +51,6 @@ public class Achievements : MonoBehaviour
 				buffer [j] = (char)(achievementName[j] - j + 10);
 			}
 		}
-		secretNames.Add(achievementName, new string(buffer));
+		secretNames[achievementName] = new string(buffer);
 	}
 }
