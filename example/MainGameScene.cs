@@ -17,6 +17,8 @@ public static class MainGameScene {
 	public static Ring goodRing, hurtItem, extraLife;
 	public static Ring[] powerUps;
 	public static Cross cross;
+	public static Transform reticule, wallEffect;
+	public static TunnelColorRotation tunnelColor;
 	static List<GameObject> roots;
 
 	static GameObject Make (string name, Transform parent, float x = 0, float y = 0) {
@@ -98,6 +100,9 @@ public static class MainGameScene {
 		prefabs = Make("Prefabs", null);
 		GameObject mesh = Make("Tunnel Mesh", prefabs.transform);
 		Model(mesh);
+		TunnelScrolling scrolling = mesh.AddComponent<TunnelScrolling>();
+		scrolling.offSetSpeed = new Vector2(0, 0.3f);
+		scrolling.maxXSpeed = 0.2f;
 		goodRing = Good(prefabs.transform, 0);
 		hurtItem = MakeRing<Ring>("Hurt Item", prefabs.transform, false);
 		hurtItem.gameObject.AddComponent<HurtPlayer>();
@@ -145,6 +150,12 @@ public static class MainGameScene {
 		scoreChange.textToChange = change;
 		scoreChange.displayedPos = new Vector2(0.8f, 0.98f);
 		scoreChange.hiddenPos = new Vector2(1.2f, 0.98f);
+		GUIText livesLeft = Text("Lives Left", playHud.transform, -0.2f, 0.86f);
+		LivesScript livesScript = livesLeft.gameObject.AddComponent<LivesScript>();
+		livesScript.textToChange = livesLeft;
+		livesScript.preAppended = "x";
+		livesScript.displayedPos = new Vector2(0.02f, 0.86f);
+		livesScript.hiddenPos = new Vector2(-0.2f, 0.86f);
 		tunnel.horizontalTutorial = Image("Horizontal Tutorial", hud.transform, 0.5f, 0.2f, 400, 100).gameObject;
 		tunnel.verticalTutorial = Image("Vertical Tutorial", hud.transform, 0.9f, 0.5f, 100, 400).gameObject;
 		tunnel.horizontalTutorial.SetActive(false);
@@ -162,6 +173,11 @@ public static class MainGameScene {
 		playerRotate.zeroeingOutLabel = label;
 		playerRotate.overlay = overlay;
 		playerRotate.belowOverlay = new GameObject[] { playHud };
+		reticule = Image("Reticule", playHud.transform, 0.5f, 0.5f, 32, 32).transform;
+		TrackMovement track = reticule.gameObject.AddComponent<TrackMovement>();
+		track.playerRotate = playerRotate;
+		track.width = 0.3f;
+		track.horizontal = true;
 		tunnel.player = p.transform;
 		GameObject ship = Make("Ship", p.transform);
 		Model(ship);
@@ -172,6 +188,15 @@ public static class MainGameScene {
 		GameObject field = Make("Electric Field", p.transform);
 		Model(field);
 		field.AddComponent<ElectricField>();
+		NearWall nearWall = Make("Near Wall", p.transform).AddComponent<NearWall>();
+		nearWall.hitWall = hitWall;
+		nearWall.wallEffect = Make("Wall Effect", nearWall.transform);
+		Model(nearWall.wallEffect);
+		wallEffect = nearWall.wallEffect.transform;
+		tunnelColor = Make("Tunnel Color", p.transform).AddComponent<TunnelColorRotation>();
+		Model(tunnelColor.gameObject);
+		tunnelColor.normalSpeed = tunnelColor.rotationSpeed = new Vector3(0, 0, 20);
+		tunnelColor.fastSpeed = new Vector3(0, 0, 720);
 
 		GameObject cam = Make("Main Camera", p.transform);
 		cam.transform.localPosition = new Vector3(0, 2, -10);

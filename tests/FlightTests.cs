@@ -67,8 +67,16 @@ public class FlightTests : GameTest {
 		Load(false, true);
 		SectionedTunnel t = MainGameScene.tunnel;
 		float front = t.front.position.z;
-		TunnelNode back = t.backNode;
+		TunnelNode back = t.backNode, n = back;
+		for (int i = 0; i < t.numberOfNodes / 10; i++) n = n.nextNode;
+		Transform mark = Make<SetPositionInTunnel>("Mark", s => s.sectionedTunnel = t).transform;
+		DynamicTunnel d = Make<DynamicTunnel>("Dynamic", s => { s.gameObject.AddComponent<MeshFilter>(); s.front = new GameObject().transform; s.prevFront = new GameObject().transform; s.player = P; s.itemSchematic = new Item[0]; s.sections = 10; });
 		Tap();
+		Assert.Equal(n.position, mark.position);
+		Assert.True(Vector3.Dot(mark.forward, (n.nextNode.position - n.position).normalized) > 0.99f);
+		Vector3[] v = d.GetComponent<MeshFilter>().mesh.vertices;
+		Assert.Equal(1020, v.Length);
+		Assert.Equal(30f, v[0].magnitude, 3);
 		int byNodes = 0;
 		for (int i = 0; i < 300; i++) {
 			int score = Player.Score, rings = AffectScore.RINGS_COLLECTED;
@@ -82,6 +90,11 @@ public class FlightTests : GameTest {
 		Assert.True(MainGameScene.hitWall.closestBackNode.position.z > 1000);
 		Assert.True(t.radius < t.maxRadius);
 		Assert.NotEqual(0f, t.linearVelocity);
+		Assert.NotEqual(0f, t.meshFilters[0].renderer.material.mainTextureOffset.y);
+		P.position += MainGameScene.hitWall.radius / 2 * P.up;
+		Host.Frame();
+		Host.Frame();
+		Assert.InRange(MainGameScene.wallEffect.localScale.x, 0.8f, 0.98f);
 		NoErrors();
 	}
 
@@ -107,6 +120,7 @@ public class FlightTests : GameTest {
 		Host.Acceleration = new Vector3(0.5f, 0, -1);
 		Host.Run(0.3f);
 		Assert.True(pr.dRotation.y > 0);
+		Assert.True(MainGameScene.reticule.localPosition.x > 0.5f);
 		Assert.True(Vector3.Dot(P.forward, right) > 0.05f);
 		Assert.True(cam.localPosition.x > 0);
 		Assert.True(Player.timePlaying > 0);
@@ -140,7 +154,9 @@ public class FlightTests : GameTest {
 		Host.Run(2.2f);
 		List<Ring> rings = Spawn(MainGameScene.goodRing, 19);
 		rings.RemoveAt(0);
+		Quaternion q = rings[17].transform.rotation;
 		Hit(rings[0]);
+		Assert.NotEqual(q, rings[17].transform.rotation);
 		Assert.Equal(100, RingScoreChange.ScoreChange);
 		Hit(rings[1]);
 		Host.Frame();
@@ -169,10 +185,12 @@ public class FlightTests : GameTest {
 		Assert.Equal(4, Player.lives);
 		Assert.Equal("+1 Life", Shown("Text 3D"));
 		Ring hurt = Hit(Spawn(MainGameScene.hurtItem)[0]);
+		Assert.True(MainGameScene.tunnelColor.rotationSpeed.z > 600);
 		Assert.Equal(PlayerState.Dead, Player.currentPlayerState);
 		Assert.Equal(3, Player.lives);
 		Assert.False(hurt.gameObject.activeSelf);
 		Host.Run(5.5f);
+		Assert.Equal(20f, MainGameScene.tunnelColor.rotationSpeed.z);
 		Hit(Spawn(up[1])[0]);
 		Assert.True(RingController.ShieldActive);
 		Host.Run(0.1f);
@@ -231,6 +249,7 @@ public class FlightTests : GameTest {
 		Assert.Equal(2, Player.lives);
 		Host.Run(1.5f);
 		Assert.Equal("Lives:".Localize() + " 2", Shown("Lives"));
+		Assert.Equal("x2", Shown("Lives Left"));
 		Assert.True(MainGameScene.music.Pitch < 0.5f);
 		Host.Run(0.7f);
 		Assert.Equal(PlayerState.Alive | PlayerState.Invincible, Player.currentPlayerState);
