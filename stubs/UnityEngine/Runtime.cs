@@ -168,12 +168,12 @@ namespace UnityEngine {
 			if (o is GameObject g) {
 				if (g.dying) return;
 				g.dying = true;
-				foreach (Component c in g.comps.ToArray()) Kill(c, g.live);
+				foreach (Component c in g.comps.ToArray()) if (!(c is Transform)) Kill(c, g.live);
 				foreach (Transform k in g.transform.kids.ToArray()) DestroyNow(k.gameObject);
 				g.transform.Attach(null);
 				objects.Remove(g);
 				g.live = false;
-				g.destroyed = true;
+				g.destroyed = g.transform.destroyed = true;
 			} else if (o is Transform t) DestroyNow(t.gameObject);
 			else if (o is Component c) {
 				Kill(c, c.go.live);

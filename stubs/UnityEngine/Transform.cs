@@ -42,7 +42,7 @@ namespace UnityEngine {
 			}
 		}
 		internal void Attach (Transform p) {
-			if ((object)par != null) par.kids.Remove(this);
+			if (par != null) par.kids.Remove(this);
 			par = p;
 			if (p != null) p.kids.Add(this);
 		}
