@@ -348,7 +348,7 @@ public class FlightTests : GameTest {
 
 	[Fact]
 	public void Rule_TutorialThresholdsAndStateChanges () {
-		Load();
+		Load(true, true);
 		SectionedTunnel t = MainGameScene.tunnel;
 		Player.Score = SectionedTunnel.HORIZONTAL_CHANGE;
 		Host.Run(1);
@@ -372,7 +372,16 @@ public class FlightTests : GameTest {
 		Host.Frame();
 		Assert.Equal(PlayerState.ChangedDirecting, Player.currentPlayerState);
 		Assert.Equal("Good job!".Localize(), Shown("Text 3D"));
-		Host.Run(5.1f);
+		// Two hits in the pause cost one life; Dead holds until revived, and the revival's invincibility runs its course.
+		Hit(Spawn(MainGameScene.hurtItem)[0]);
+		Host.Run(0.3f);
+		Hit(Spawn(MainGameScene.hurtItem)[0]);
+		Assert.Equal(2, Player.lives);
+		Host.Run(1.5f);
+		Assert.Equal(PlayerState.Dead, Player.currentPlayerState);
+		Host.Run(0.4f);
+		Assert.Equal(PlayerState.Alive | PlayerState.Invincible, Player.currentPlayerState);
+		Host.Run(3.1f);
 		Assert.Equal(SpawnType.Any, SectionedTunnel.IsTutorial);
 		Assert.True(SectionedTunnel.tutorialPlaying);
 		Assert.Equal(PlayerState.Alive, Player.currentPlayerState);

@@ -15,6 +15,7 @@ public class Player : MonoBehaviour {
 	public static PlayerState currentPlayerState {
 		get { return state; }
 		set {
+			if (value == PlayerState.ChangedDirecting && (state == PlayerState.Dead || (state & PlayerState.Invincible) != 0)) return;
 			if (value == PlayerState.Dead && state != PlayerState.Dead && lives > 0) {
 				lives--;
 				deaths++;
