@@ -169,12 +169,14 @@ public class MenuSocialTextMeshTests : GameTest {
 	[Fact]
 	public void PressingPSavesAScreenshot () {
 		File.Delete("Screenshot.png");
-		Make<ScreenCapture>("Capture");
+		ScreenCapture capture = Make<ScreenCapture>("Capture", c => c.scale = 2);
 		Host.Frame();
 		Assert.False(File.Exists("Screenshot.png"));
 		Host.KeysDown.Add(KeyCode.P);
 		Host.Frame();
-		Assert.True(File.Exists("Screenshot.png"));
+		byte[] png = File.ReadAllBytes("Screenshot.png");
+		Assert.Equal(Screen.width * capture.scale, png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19]);
+		Assert.Equal(Screen.height * capture.scale, png[20] << 24 | png[21] << 16 | png[22] << 8 | png[23]);
 		File.Delete("Screenshot.png");
 		NoErrors();
 	}
