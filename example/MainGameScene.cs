@@ -181,6 +181,7 @@ public static class MainGameScene {
 		tunnel.player = p.transform;
 		GameObject ship = Make("Ship", p.transform);
 		Model(ship);
+		ship.AddComponent<CharacterLoader>().meshes = System.Array.ConvertAll(CustomCharacter.CHARACTER_NAMES, n => new Mesh { name = n });
 		ship.AddComponent<MagicMovement>().playerRotation = playerRotate;
 		GameObject shield = Make("Shield", p.transform);
 		Model(shield);

@@ -228,8 +228,11 @@ public class OptionsStatsStoreTests : GameTest, IDisposable {
 		Host.Run(2);
 		Assert.False(buy.guiTexture.enabled);
 		Assert.True(cam.transform.localPosition.y > -.01f);
-		CharacterLoader ship = Make<CharacterLoader>("Ship", l => { model(l); l.meshes = meshes; });
+		Host.Scenes["Main Game"] = MainGameScene.Build;
+		Application.LoadLevel("Main Game");
 		Host.Frame();
+		Host.Frame();
+		CharacterLoader ship = MainGameScene.player.GetComponentInChildren<CharacterLoader>();
 		Assert.Equal("Angel", ship.GetComponent<MeshFilter>().sharedMesh.name);
 		Assert.Equal(ElevenElevenStore.colors["Red"], ship.renderer.sharedMaterial.color);
 		NoErrors();
