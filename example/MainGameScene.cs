@@ -125,6 +125,7 @@ public static class MainGameScene {
 		tunnel.meshSchematic = mesh.GetComponent<MeshFilter>();
 		tunnel.front = Make("Front", tunnelObject.transform).transform;
 		tunnel.prevFront = Make("Previous Front", tunnelObject.transform).transform;
+		tunnel.sectionsPerMesh = 80;
 		tunnel.maxSectionLength = 10;
 		tunnel.maxVelocity = 6;
 		tunnel.minRadius = 15;

@@ -108,6 +108,8 @@ public class FlightTests : GameTest {
 		Assert.True(pr.overlay.activeSelf);
 		Assert.False(pr.belowOverlay[0].activeSelf);
 		Tap();
+		// An item spawned at the tunnel's front at the tap reaches the player only after control is handed over.
+		Assert.True(MainGameScene.tunnel.front.position.z - P.position.z > Movement.maxSpeed * pr.startUpTime);
 		Host.Frame();
 		Assert.StartsWith("Please hold steady".Localize() + " ", Label);
 		Host.Run(2.2f);
