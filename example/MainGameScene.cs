@@ -168,6 +168,7 @@ public static class MainGameScene {
 		player = p.AddComponent<Player>();
 		playerRotate = p.AddComponent<PlayerRotate>();
 		hitWall = p.AddComponent<HitWall>();
+		p.AddComponent<TunnelRotation>().playerRotation = playerRotate;
 		p.AddComponent<Movement>();
 		hitWall.sectionedTunnel = tunnel;
 		playerRotate.hitWall = hitWall;

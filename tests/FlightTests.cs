@@ -283,6 +283,19 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
+	public void Job5_DeathDrawsTheShipBackIntoTheTunnel () {
+		Load(false, true);
+		Tap();
+		Host.Run(2.2f);
+		P.position += 100 * P.right;
+		Host.Frame();
+		Assert.Equal(PlayerState.Dead, Player.currentPlayerState);
+		Host.Run(1.5f);
+		Assert.True(MainGameScene.hitWall.distance < MainGameScene.hitWall.radius / 2);
+		NoErrors();
+	}
+
+	[Fact]
 	public void Job6_FirstPlayTutorial_HorizontalOnlyWithCollectAndAvoidAdvice () {
 		Load();
 		Assert.Equal(SpawnType.Horizontal, SectionedTunnel.IsTutorial);
