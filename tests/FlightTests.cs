@@ -77,6 +77,9 @@ public class FlightTests : GameTest {
 		Vector3[] v = d.GetComponent<MeshFilter>().mesh.vertices;
 		Assert.Equal(1020, v.Length);
 		Assert.Equal(30f, v[0].magnitude, 3);
+		d.linearVelocity = d.maxVelocity;
+		d.UpdateMesh(1);
+		Assert.False(float.IsNaN(d.front.position.z));
 		int byNodes = 0;
 		for (int i = 0; i < 300; i++) {
 			int score = Player.Score, rings = AffectScore.RINGS_COLLECTED;
@@ -176,6 +179,17 @@ public class FlightTests : GameTest {
 		Assert.Equal("+1050", Shown("Score Change"));
 		Assert.Equal(18, AffectScore.RINGS_COLLECTED);
 		Assert.Equal(525, AffectScore.MAX_GAME_SCORE_VALUE);
+		Host.Run(0.5f);
+		Assert.Equal(2, AffectScore.MULTIPLIER);
+		Assert.NotNull(Icon(PowerupDisplay.Powerup.Multiplier));
+		// Past 5000 in play (no tutorial), new rings may slide across the tunnel.
+		Load(false);
+		Player.Score = 6000;
+		rings = Spawn(MainGameScene.goodRing, 40);
+		foreach (Ring r in rings) r.CreateItem(MainGameScene.tunnel.front, MainGameScene.tunnel.radius);
+		List<Vector3> at = rings.Select(r => r.transform.position).ToList();
+		Host.Frame();
+		Assert.Contains(rings, r => r.transform.position != at[rings.IndexOf(r)]);
 		NoErrors();
 	}
 

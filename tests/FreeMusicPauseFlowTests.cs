@@ -130,6 +130,7 @@ public class FreeMusicPauseFlowTests : GameTest {
 	[Fact]
 	public void MusicCrossfadesSlowsOnDeathAndTurnsOff () {
 		Fresh();
+		PlayerPrefs.SetFloat("Audio Volume", 0.5f);
 		string file = Path.Combine(Path.GetTempPath(), "tB_song.ogg");
 		File.WriteAllBytes(file, new byte[1000000]);
 		MusicController music = Music(6);
@@ -151,6 +152,7 @@ public class FreeMusicPauseFlowTests : GameTest {
 		Assert.True(src[0].isPlaying && src[1].isPlaying);
 		Assert.Equal(first == "Song 0" ? "Song 8" : "Song 0", src[1].clip.name);
 		Assert.InRange(src[1].volume, 0.1f, 0.9f);
+		Assert.True(src[0].volume < MusicController.volume);
 		Player.lives = 2;
 		Player.currentPlayerState = PlayerState.Dead;
 		Host.Run(1.5f);

@@ -135,6 +135,10 @@ public class MenuSocialTextMeshTests : GameTest {
 	[Fact]
 	public void FlatCircleIsBuiltFromCentreAndRimTrianglesAndAnimationsCycle () {
 		FlatCircleMesh disc = Make<FlatCircleMesh>("Disc", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 6; c.radius = 2; });
+		Mesh square = Make<FlatRingMesh>("Square", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 4; }).GetComponent<MeshFilter>().sharedMesh;
+		Mesh hexagon = Make<FlatRingMesh>("Hexagon", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 6; }).GetComponent<MeshFilter>().sharedMesh;
+		Assert.Equal(10, square.vertices.Length);
+		Assert.Equal(14, hexagon.vertices.Length);
 		Mesh tube = Make<CustomCylinder>("Tube", c => { c.gameObject.AddComponent<MeshFilter>(); c.sides = 4; c.gameObject.AddComponent<InvertNormals>(); }).GetComponent<MeshFilter>().sharedMesh;
 		GameObject[] frames = { new GameObject("F0"), new GameObject("F1"), new GameObject("F2") };
 		Make<SimpleAnimation>("Anim", a => { a.frames = frames; a.timePerFrame = 0.5f; });

@@ -1,4 +1,4 @@
-// Stands in for Unity 4's audio (AudioClip, AudioSource, AudioType) and WWW downloads.
+// Stands in for Unity 4's audio (AudioClip, AudioSource, AudioType, FFTWindow) and WWW downloads.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine {
 	public enum AudioType { UNKNOWN, ACC, AIFF, MPEG, OGGVORBIS, WAV }
+	public enum FFTWindow { Rectangular }
 
 	public class AudioClip : Object {
 		public int samples { get; private set; }
@@ -27,7 +28,7 @@ namespace UnityEngine {
 		public void Pause () { if (isPlaying) paused = true; isPlaying = false; }
 		public void Stop () { paused = isPlaying = false; time = 0; }
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1f) {}
-		public void GetOutputData (float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
+		public void GetSpectrumData (float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
 		internal override void EngineTick (float deltaTime) {
 			if (!isPlaying || !enabled || clip == null) return;
 			time += deltaTime * pitch;

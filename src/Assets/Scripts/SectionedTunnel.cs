@@ -285,7 +285,7 @@ public class SectionedTunnel : MonoBehaviour {
 		position.x = linearVelocity * Mathf.Cos(rotation);
 		position.y = linearVelocity * Mathf.Sin(rotation);
 		float temp = maxSectionLength;
-		position.z = Mathf.Max(minSectionLength, Mathf.Sqrt(temp*temp - linearVelocity * linearVelocity));
+		position.z = Mathf.Max(minSectionLength, Mathf.Sqrt(Mathf.Max(0, temp*temp - linearVelocity * linearVelocity)));
 		front.position += position;
 		
 		front.rotation = Quaternion.LookRotation(position, -position);
@@ -417,7 +417,7 @@ public class SectionedTunnel : MonoBehaviour {
 			
 			for(int i = 0; i < maxItemRange; i++){
 				itemChosen += spawnableItems[i].chance;
-				if(value <= itemChosen){
+				if(value < itemChosen){
 					if(i == 0)
 						nodesSinceGoodRing++;
 					else
@@ -456,7 +456,7 @@ public class SectionedTunnel : MonoBehaviour {
 			for(int i = 0; i < crossItems.Length; i++)
 			{
 				itemChosen += crossChances[i];
-				if(value <= itemChosen){
+				if(value < itemChosen){
 					Cross cross = (Cross)Instantiate(crossItems[i]);
 					cross.transform.parent = transform;
 					cross.CreateItem(ring, front, radius);

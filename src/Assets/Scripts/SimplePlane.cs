@@ -36,7 +36,7 @@ public class SimplePlane : MonoBehaviour {
 		triangles[5] = 3;
 		
 		mesh.vertices = normals;
-		mesh.normals = normals;
+		mesh.normals = new Vector3[] { Vector3.back, Vector3.back, Vector3.back, Vector3.back };
 		mesh.uv = uvs;
 		mesh.triangles = triangles;
 	}

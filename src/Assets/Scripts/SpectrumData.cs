@@ -6,11 +6,12 @@ public class SpectrumData : MonoBehaviour {
 	public static float[] colors = new float[4]; 
 	
 	void Update () {
-		audio.GetOutputData(spectrum, 0);
+		audio.GetSpectrumData(spectrum, 0, FFTWindow.Rectangular);
 		
 		int distance = spectrum.Length / colors.Length;
 		
 		for(int i = 0; i < colors.Length; i++){
+			colors[i] = 0;
 			for(int j = distance * (i + 1), k = distance * i; k < j; k++)
 				colors[i] += spectrum[k];
 			colors[i] /= distance;

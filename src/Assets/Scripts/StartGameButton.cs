@@ -37,7 +37,7 @@ public class StartGameButton : ButtonSelected {
 		string flurryKey = "First Play Advice";
 		Dictionary<string, string> flurryParams = new Dictionary<string, string>(){ {"response", response} };
 		FlurryUtil.logEvent(flurryKey, flurryParams, false);
-		if(response == LEARN_CONTROLS.Localize()){
+		if(response == LEARN_CONTROLS){
 			if(ask)
 				RingsText.SHOULD_ASK = true;
 			startScene.sceneName = tutorialModeSceneName;

@@ -173,7 +173,7 @@ public class DynamicTunnel : MonoBehaviour
 		Vector3 displacement;
 		displacement.x = linearVelocity * Mathf.Cos(rotation);
 		displacement.y = linearVelocity * Mathf.Sin(rotation);
-		displacement.z = Mathf.Sqrt(maxSectionLength * maxSectionLength - linearVelocity * linearVelocity);
+		displacement.z = Mathf.Sqrt(Mathf.Max(0, maxSectionLength * maxSectionLength - linearVelocity * linearVelocity));
 		
 		front.position += displacement;
 		front.rotation = Quaternion.LookRotation(displacement, -displacement);
@@ -305,7 +305,9 @@ public class DynamicTunnel : MonoBehaviour
 	//Destroys rings that have passed by the player
 	private void UpdateRings()
 	{
-		for (LinkedListNode<Item> item = items.First; item != null; item = item.Next)
+		for (LinkedListNode<Item> item = items.First, next; item != null; item = next) {
+			next = item.Next;
 			if (item.Value.transform.position.z + radius < player.position.z) items.Remove(item);
+		}
 	}
 }

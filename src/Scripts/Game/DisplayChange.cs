@@ -37,7 +37,7 @@ public abstract class DisplayChange : MonoBehaviour {
 			}
 		} else if(elapsedTime <= timeDisplayedWithChange + 1.0f) {
 			elapsedTime += Time.deltaTime;
-			transform.position = Vector2.Lerp(transform.position, hiddenPos, Time.deltaTime);
+			transform.position = Vector2.Lerp(transform.position, hiddenPos, 10.0f * Time.deltaTime);
 		}
 	}
 }

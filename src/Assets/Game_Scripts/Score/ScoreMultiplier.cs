@@ -19,6 +19,6 @@ public class ScoreMultiplier : MonoBehaviour {
 	}
 
 	private void DisplayMultiplier () {
-		AffectScore.MULTIPLIER ++;
+		RingController.ActivateMultiplier (float.MaxValue);
 	}
 }

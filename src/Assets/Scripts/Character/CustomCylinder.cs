@@ -22,13 +22,13 @@ public class CustomCylinder : MonoBehaviour {
 	
 	public Vector3 TrueEndPosition {
 		get {
-			return new Vector3(relativeEndPosition.x * transform.lossyScale.x, relativeEndPosition.y * transform.localScale.y, relativeEndPosition.z * transform.localScale.z) + transform.position;
+			return new Vector3(relativeEndPosition.x * transform.lossyScale.x, relativeEndPosition.y * transform.lossyScale.y, relativeEndPosition.z * transform.lossyScale.z) + transform.position;
 		}
 	}
 	
 	public Vector3 TrueEndHeading {
 		get {
-			Vector3 trueEndHeading = new Vector3(relativeEndHeading.x * transform.lossyScale.x, relativeEndHeading.y * transform.localScale.y, relativeEndHeading.z * transform.localScale.z);
+			Vector3 trueEndHeading = new Vector3(relativeEndHeading.x * transform.lossyScale.x, relativeEndHeading.y * transform.lossyScale.y, relativeEndHeading.z * transform.lossyScale.z);
 			trueEndHeading.Normalize();
 			return trueEndHeading;
 		}

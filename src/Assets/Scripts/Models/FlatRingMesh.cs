@@ -5,7 +5,7 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class FlatRingMesh : MonoBehaviour
 {
-	private static Mesh mesh;
+	private Mesh mesh;
 	public float innerRadius = 1f;
 	public float outerRadius = 2f;
 	public int sides = 3;

@@ -105,7 +105,7 @@ public class MusicController : MonoBehaviour {
 			}
 			else{
 				audioSources[activeSource].volume = Mathf.Lerp(0, volume, elapsedTransition/5f);
-				audioSources[(activeSource+1)%2].volume = Mathf.Lerp(1, 0, elapsedTransition/5f);
+				audioSources[(activeSource+1)%2].volume = Mathf.Lerp(volume, 0, elapsedTransition/5f);
 				SetSaturationColors(elapsedTransition/5f);
 			}
 		}
@@ -162,7 +162,8 @@ public class MusicController : MonoBehaviour {
 	
 	private void SetSaturationColors(float ratio){
 		if(colorSaturations == null || colorSaturations.Length == 0){ return; }
-		int prev = (audioIndex+audioClipIndices.Length-1)%(audioClipIndices.Length);
+		int played = GameData.FULL_GAME ? audioClipIndices.Length : 2;
+		int prev = (audioIndex+played-1)%(played);
 		for(int i = 0; i < 4; i++){
 			colorSaturations[i].InitialColor = Color.Lerp(colorsForClips[audioClipIndices[prev]].colors[i], colorsForClips[audioClipIndices[audioIndex]].colors[i], ratio);
 		}

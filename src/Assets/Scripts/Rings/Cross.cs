@@ -53,7 +53,7 @@ public class Cross : Ring
 		ringRadius = 2f * tunnelRadius * Random.Range(Ring.minRadius, Ring.maxRadius);
 		transform.localScale = 1f/2f * new Vector3(ringRadius, ringRadius, 1);
 		angle = Random.Range(-Mathf.PI, Mathf.PI);
-		distance = Random.Range(0, tunnelRadius - Ring.maxRadius);
+		distance = Random.Range(0, tunnelRadius - ringRadius);
 
 		SetPosition();
 		transform.localRotation = tunnelTransform.rotation;

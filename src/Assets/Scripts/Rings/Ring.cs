@@ -31,7 +31,7 @@ public class Ring : Item
 	protected virtual void Start()
 	{
 		bool isTitle = Application.loadedLevelName == "Title";
-		if (isTitle || (SectionedTunnel.IsTutorial != SpawnType.Any && Player.Score > 5000)) {
+		if (isTitle || (SectionedTunnel.IsTutorial == SpawnType.Any && Player.Score > 5000)) {
 			int rand = Random.Range(0, 3);
 			if ((rand & 0x1) == 0x1) {
 				linearVelocity = Random.Range(-maxLinearVelocity, maxLinearVelocity);
@@ -51,6 +51,9 @@ public class Ring : Item
 				if (RingController.MagnetActive) {
 					if (Vector3.Distance(transform.position, Player.mainTrans.position) < 500f) {
 						StartCoroutine(MagnetUpdate());
+					}
+					else{
+						NormalUpdate();
 					}
 				}
 				else{

@@ -31,6 +31,7 @@ public class Preferences : OverlayingScreen
 		}
 		else if(this.exitButton.selected)
 		{
+			this.exitButton.selected = false;
 			StartCoroutine(this.ExitGame());
 		}
 	}

@@ -36,9 +36,9 @@ public class RainbowLine : MonoBehaviour {
 		
 		if (Random.Range (0, 60) == 0) {
 			dRotation = new Vector3 (
-				(float) Random.Range (-1, 1), 
-				(float) Random.Range (-1, 1), 
-				(float) Random.Range (-1, 1)
+				(float) Random.Range (-1.0f, 1.0f), 
+				(float) Random.Range (-1.0f, 1.0f), 
+				(float) Random.Range (-1.0f, 1.0f)
 			);
 			dRotation.Normalize ();
 			dRotation *= Random.Range (minRotationSpeed, maxRotationSpeed);
