@@ -144,9 +144,9 @@ public class SectionedTunnel : MonoBehaviour {
 		uvs = new Vector2[vertices.Length];
 		float latitude = (2 * Mathf.PI) / sides;
 		for (int i = 0; i < sides + 1; i++) {
-			float sin = i < sides ? Mathf.Cos(i * latitude) : 1;
-			float cos = i < sides ? Mathf.Sin(i * latitude) : 0;
-			Vector3 normal = new Vector3(sin, cos);
+			float cos = i < sides ? Mathf.Cos(i * latitude) : 1;
+			float sin = i < sides ? Mathf.Sin(i * latitude) : 0;
+			Vector3 normal = new Vector3(cos, sin);
 			for (int j = 0; j < sectionsPerMesh + 1; j++) {
 				normals[j * (sides + 1) + i] = normal;
 				uvs[j * (sides + 1) + i] = new Vector2((float)i / sides, (float)j / sectionsPerMesh);
@@ -215,9 +215,9 @@ public class SectionedTunnel : MonoBehaviour {
 		
 		float latitude = (2 * Mathf.PI) / sides;
 		for (int i = 0; i < sides + 1; i++) {
-			float sin = i < sides ? Mathf.Cos(i * latitude) : 1;
-			float cos = i < sides ? Mathf.Sin(i * latitude) : 0;
-			vertices[verticesCount++] = backNode.GetMatrix().MultiplyPoint(new Vector3(backNode.radius * sin, backNode.radius * cos));
+			float cos = i < sides ? Mathf.Cos(i * latitude) : 1;
+			float sin = i < sides ? Mathf.Sin(i * latitude) : 0;
+			vertices[verticesCount++] = backNode.GetMatrix().MultiplyPoint(new Vector3(backNode.radius * cos, backNode.radius * sin));
 		}
 		
 		prevRadius = backNode.radius;

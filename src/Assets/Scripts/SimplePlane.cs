@@ -14,11 +14,11 @@ public class SimplePlane : MonoBehaviour {
 	void CreateMesh(out Mesh mesh)
 	{
 		mesh = new Mesh();
-		Vector3[] normals = new Vector3[4];
-		normals[0] = new Vector3(-1,-1, 0);
-		normals[1] = new Vector3(-1, 1, 0);
-		normals[2] = new Vector3( 1, 1, 0);
-		normals[3] = new Vector3( 1,-1, 0);
+		Vector3[] vertices = new Vector3[4];
+		vertices[0] = new Vector3(-1,-1, 0);
+		vertices[1] = new Vector3(-1, 1, 0);
+		vertices[2] = new Vector3( 1, 1, 0);
+		vertices[3] = new Vector3( 1,-1, 0);
 		
 		Vector2[] uvs = new Vector2[4];
 		uvs[0] = new Vector2(0, 0);
@@ -35,7 +35,7 @@ public class SimplePlane : MonoBehaviour {
 		triangles[4] = 2;
 		triangles[5] = 3;
 		
-		mesh.vertices = normals;
+		mesh.vertices = vertices;
 		mesh.normals = new Vector3[] { Vector3.back, Vector3.back, Vector3.back, Vector3.back };
 		mesh.uv = uvs;
 		mesh.triangles = triangles;

@@ -9,7 +9,7 @@ public class RingsText : MonoBehaviour {
 	public GUIText displayedText;
 	private StartScene ss;
 	public GUIText otherText;
-	private int prevLives = -1;
+	private int prevRings = -1;
 
 	// Use this for initialization
 	void Start () {
@@ -18,7 +18,7 @@ public class RingsText : MonoBehaviour {
 		ss = GetComponent<StartScene> ();
 		
 		displayedText.text = "Rings:".Localize (AffectScore.RINGS_COLLECTED.ToString ());
-		prevLives = AffectScore.RINGS_COLLECTED;
+		prevRings = AffectScore.RINGS_COLLECTED;
 		if (ask) {
 			StartCoroutine (Tutorial ());
 		}
@@ -52,8 +52,8 @@ public class RingsText : MonoBehaviour {
 			guiText.enabled = false;
 		}
 		
-		if (prevLives != AffectScore.RINGS_COLLECTED) {
-			prevLives = AffectScore.RINGS_COLLECTED;
+		if (prevRings != AffectScore.RINGS_COLLECTED) {
+			prevRings = AffectScore.RINGS_COLLECTED;
 			displayedText.text = "Rings:".Localize (AffectScore.RINGS_COLLECTED.ToString ());
 		}
 
