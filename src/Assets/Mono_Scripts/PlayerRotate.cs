@@ -243,7 +243,7 @@ public class PlayerRotate : MonoBehaviour
 	private Vector3 TutorialMovement(Vector3 dRotation) 
 	{
 			TunnelNode position = this.hitWall.closestBackNode.nextNode.nextNode;
-			TunnelNode target = hitWall.closestBackNode.nextNode.nextNode.nextNode.nextNode;;
+			TunnelNode target = hitWall.closestBackNode.nextNode.nextNode.nextNode.nextNode;
 			
 			Vector3 tempRot = this.transform.eulerAngles;
 			Vector3 tempPos = this.transform.position;

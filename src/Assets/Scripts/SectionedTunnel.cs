@@ -284,8 +284,7 @@ public class SectionedTunnel : MonoBehaviour {
 		Vector3 position = new Vector3();
 		position.x = linearVelocity * Mathf.Cos(rotation);
 		position.y = linearVelocity * Mathf.Sin(rotation);
-		float temp = maxSectionLength;
-		position.z = Mathf.Max(minSectionLength, Mathf.Sqrt(Mathf.Max(0, temp*temp - linearVelocity * linearVelocity)));
+		position.z = Mathf.Max(minSectionLength, Mathf.Sqrt(Mathf.Max(0, maxSectionLength*maxSectionLength - linearVelocity * linearVelocity)));
 		front.position += position;
 		
 		front.rotation = Quaternion.LookRotation(position, -position);

@@ -120,8 +120,8 @@ public class DynamicTunnel : MonoBehaviour
 					((j + 1)/2) *maxSectionLength);	
 				
 				normals[(sides + 1) * j + i] = normal;
-				uv[(sides + 1) * j + i] = new Vector2((float) i/(float) sides, 
-					(float)((j+1)/2)/ (float)sections);
+				uv[(sides + 1) * j + i] = new Vector2((float) i/sides, 
+					(float)((j+1)/2)/ sections);
 			}
 		}
 		
@@ -130,7 +130,7 @@ public class DynamicTunnel : MonoBehaviour
 		{
 			vertices[(sides + 1) * i + sides] = new Vector3(radius, 0, (i+1)/2 * maxSectionLength);
 			normals[(sides + 1) * i + sides] = new Vector3(1,0);
-			uv[(sides + 1) * i + sides] = new Vector2(1, (float)((i+1)/2)/(float)sections);
+			uv[(sides + 1) * i + sides] = new Vector2(1, (float)((i+1)/2)/sections);
 		}
 		
 		prevFront.position = new Vector3(0, 0, maxSectionLength * sections);
@@ -251,7 +251,7 @@ public class DynamicTunnel : MonoBehaviour
 		
 		numUpdatedNodes += numUpdates;
 		
-		if((float)numUpdatedNodes/(float)sections > percentageUntilUpdate)
+		if((float)numUpdatedNodes/sections > percentageUntilUpdate)
 		{
 			StartCoroutine(CreateThreadMesh());
 		}

@@ -8,8 +8,7 @@ public class ScoreMultiplier : MonoBehaviour {
 	}
 
 	private void Update () {
-		int mult = AffectScore.MULTIPLIER;
-		if (mult != 1) {
+		if (AffectScore.MULTIPLIER != 1) {
 			return;
 		}
 

@@ -6,8 +6,7 @@ public class UniqueStartup : MonoBehaviour
 	public GameObject[] mainGameObjects;
 	
 	private void Awake () {
-		GameType current = GameData.CurrentGameType;
-		if (current == GameType.Practice) {
+		if (GameData.CurrentGameType == GameType.Practice) {
 			for (int i = 0; i < mainGameObjects.Length; i++)
 				DestroyImmediate(mainGameObjects[i]);
 		} else {

@@ -36,7 +36,7 @@ public class RingScroller : AutoScroller {
 			if (Input.touchCount > 0 && guiTexture.HitTest (Input.touches [0].position) && Input.touches [0].phase != TouchPhase.Canceled && Input.touches [0].phase != TouchPhase.Ended) {
 				toCenter = null;
 				if (prevPos >= 0) {
-					scrollAmount = (float) (Input.touches [0].position.y - prevPos) / (float) Screen.height;
+					scrollAmount = (Input.touches [0].position.y - prevPos) / Screen.height;
 				}
 				
 				prevPos = Input.touches [0].position.y;

@@ -15,9 +15,9 @@ public class RainbowLine : MonoBehaviour {
 	protected virtual void Start () {
 		maxDistance = Mathf.Sqrt (maxSqrdDistance);
 		transform.eulerAngles = new Vector3 (
-			(float) Random.Range (0, 360), 
-			(float) Random.Range (0, 360), 
-			(float) Random.Range (0, 360)
+			Random.Range (0, 360), 
+			Random.Range (0, 360), 
+			Random.Range (0, 360)
 		);
 	}
 	
@@ -36,9 +36,9 @@ public class RainbowLine : MonoBehaviour {
 		
 		if (Random.Range (0, 60) == 0) {
 			dRotation = new Vector3 (
-				(float) Random.Range (-1.0f, 1.0f), 
-				(float) Random.Range (-1.0f, 1.0f), 
-				(float) Random.Range (-1.0f, 1.0f)
+				Random.Range (-1.0f, 1.0f), 
+				Random.Range (-1.0f, 1.0f), 
+				Random.Range (-1.0f, 1.0f)
 			);
 			dRotation.Normalize ();
 			dRotation *= Random.Range (minRotationSpeed, maxRotationSpeed);
@@ -50,14 +50,14 @@ public class RainbowLine : MonoBehaviour {
 	
 	protected virtual void Teleport () {
 		transform.position = maxDistance * toFollow.forward + toFollow.position + new Vector3 (
-			(float) Random.Range (-300, 300), 
-			(float) Random.Range (-300, 300), 
-			(float) Random.Range (-300, 300)
+			Random.Range (-300, 300), 
+			Random.Range (-300, 300), 
+			Random.Range (-300, 300)
 		);
 		transform.eulerAngles = new Vector3 (
-			(float) Random.Range (0, 360), 
-			(float) Random.Range (0, 360), 
-			(float) Random.Range (0, 360)
+			Random.Range (0, 360), 
+			Random.Range (0, 360), 
+			Random.Range (0, 360)
 		);
 	}
 }
