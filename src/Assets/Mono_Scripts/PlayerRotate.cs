@@ -306,7 +306,7 @@ public class PlayerRotate : MonoBehaviour
 		this.zeroeingOutLabel.text = "Horizontal Tutorial".Localize();
 		yield return new WaitForSeconds (3.0f);
 		zeroeingOutLabel.gameObject.SetActive (false);
-		while (Player.Score < 750)
+		while (Player.Score < SectionedTunnel.HORIZONTAL_CHANGE)
 			yield return null;
 		this.zeroeingOutLabel.gameObject.SetActive (true);
 		this.zeroeingOutLabel.text = "Vertical Tutorial".Localize("5");
@@ -322,7 +322,7 @@ public class PlayerRotate : MonoBehaviour
 		this.zeroeingOutLabel.text = "Here we go!".Localize();
 		yield return new WaitForSeconds (3.0f);
 		zeroeingOutLabel.gameObject.SetActive (false);
-		while (Player.Score < 2000)
+		while (Player.Score < SectionedTunnel.VERTICAL_CHANGE)
 			yield return null;
 		this.zeroeingOutLabel.gameObject.SetActive (true);
 		this.zeroeingOutLabel.text = "Ready to Play".Localize("5");
