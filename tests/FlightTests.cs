@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 1-6 in the Main Game scene, the example's run, and the score, tutorial and lives rules.
+// Flying, steering, rings, power-ups, death and the tutorial in the Main Game scene; the example's run; the score, tutorial and lives rules.
 public class FlightTests : GameTest {
 	static Transform P { get { return MainGameScene.player.transform; } }
 
@@ -63,7 +63,7 @@ public class FlightTests : GameTest {
 	static string Label { get { return MainGameScene.label.text; } }
 
 	[Fact]
-	public void Job1_FlyTheTunnel_PassingNodesScoresAndExtendsTheTunnel () {
+	public void FlyTheTunnel_PassingNodesScoresAndExtendsTheTunnel () {
 		Load(false, true);
 		SectionedTunnel t = MainGameScene.tunnel;
 		float front = t.front.position.z;
@@ -102,7 +102,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job2_TapToStartHoldSteadyThenTiltSteers () {
+	public void TapToStartHoldSteadyThenTiltSteers () {
 		Load(false, true);
 		PlayerRotate pr = MainGameScene.playerRotate;
 		Host.Run(3);
@@ -136,7 +136,7 @@ public class FlightTests : GameTest {
 	[InlineData(true, "Touch", 50 / 60f)]
 	[InlineData(true, "Gyroscope", 1f)]
 	[InlineData(false, "Touch", 0f)]
-	public void Rule_SteeringFollowsTheInputSettingOnlyInThePaidVersion (bool paid, string input, float steer) {
+	public void SteeringFollowsTheInputSettingOnlyInThePaidVersion (bool paid, string input, float steer) {
 		GameData.FULL_GAME = paid;
 		PlayerPrefs.SetString("Input", input);
 		PlayerPrefs.SetInt("FirstTime" + input, 1);
@@ -153,7 +153,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job3_CollectRings_ComboScoreDoubleAt5000AndPopups () {
+	public void CollectRings_ComboScoreDoubleAt5000AndPopups () {
 		Load();
 		Tap();
 		Host.Run(2.2f);
@@ -194,7 +194,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job4_PowerUpsAndHurtItems () {
+	public void PowerUpsAndHurtItems () {
 		Load(false);
 		Ring[] up = MainGameScene.powerUps;
 		Hit(Spawn(MainGameScene.extraLife)[0]);
@@ -256,7 +256,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job5_DieReviveGameOverAndEndScreen () {
+	public void DieReviveGameOverAndEndScreen () {
 		Load(true, true);
 		Tap();
 		Host.Run(2.2f);
@@ -297,7 +297,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job5_DeathDrawsTheShipBackIntoTheTunnel () {
+	public void DeathDrawsTheShipBackIntoTheTunnel () {
 		Load(false, true);
 		Tap();
 		Host.Run(2.2f);
@@ -310,7 +310,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Job6_FirstPlayTutorial_HorizontalOnlyWithCollectAndAvoidAdvice () {
+	public void FirstPlayTutorial_HorizontalOnlyWithCollectAndAvoidAdvice () {
 		Load();
 		Assert.Equal(SpawnType.Horizontal, SectionedTunnel.IsTutorial);
 		Assert.Equal(1, PlayerPrefs.GetInt("First Play"));
@@ -360,7 +360,7 @@ public class FlightTests : GameTest {
 	[InlineData(601, false, false, 401)]
 	[InlineData(600, false, false, 500)]
 	[InlineData(150, false, false, 100)]
-	public void Rule_AffectScoreComboValuesAndBounds (int value, bool combo, bool gold, int expected) {
+	public void AffectScoreComboValuesAndBounds (int value, bool combo, bool gold, int expected) {
 		Load(false);
 		List<Ring> r = Spawn(MainGameScene.goodRing, 4);
 		r.RemoveAt(0);
@@ -376,7 +376,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Rule_TutorialThresholdsAndStateChanges () {
+	public void TutorialThresholdsAndStateChanges () {
 		Load(true, true);
 		SectionedTunnel t = MainGameScene.tunnel;
 		Player.Score = SectionedTunnel.HORIZONTAL_CHANGE;
@@ -426,7 +426,7 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void Rule_LivesAndRevival () {
+	public void LivesAndRevival () {
 		Load(false);
 		Hit(Spawn(MainGameScene.hurtItem)[0]);
 		Assert.Equal(2, Player.lives);

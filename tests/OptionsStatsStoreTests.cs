@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-17 (options, stats, ring store, tunnel store, character, hardcore); store and high score rules.
+// Options, stats, ring store, tunnel store, character, hardcore; store and high score rules.
 public class OptionsStatsStoreTests : GameTest, IDisposable {
 	readonly StringWriter Out = new StringWriter();
 	readonly TextWriter oldOut = Console.Out;
