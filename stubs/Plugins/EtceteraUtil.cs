@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class EtceteraUtil {
 	public static Action<string> alertButtonClicked;
-	const string K = "AskForReview ", RATE = "Rate", LATER = "Later";
+	const string PREFIX = "AskForReview ", RATE = "Rate", LATER = "Later";
 
 	public static void showAlert (string title, string message, string button) {
 		Console.WriteLine("Alert: " + title + " | " + message + " [" + button + "]");
@@ -19,32 +19,32 @@ public static class EtceteraUtil {
 	}
 
 	public static void ResetAskForReview () {
-		PlayerPrefs.SetString(K + "First", string.Empty);
-		PlayerPrefs.SetString(K + "Last", string.Empty);
-		PlayerPrefs.SetInt(K + "Launches", 0);
-		PlayerPrefs.SetInt(K + "Done", 0);
+		PlayerPrefs.SetString(PREFIX + "First", string.Empty);
+		PlayerPrefs.SetString(PREFIX + "Last", string.Empty);
+		PlayerPrefs.SetInt(PREFIX + "Launches", 0);
+		PlayerPrefs.SetInt(PREFIX + "Done", 0);
 	}
 
 	static double HoursSince (string key, DateTime now) {
-		string ticks = PlayerPrefs.GetString(K + key, string.Empty);
+		string ticks = PlayerPrefs.GetString(PREFIX + key, string.Empty);
 		return ticks.Length == 0 ? double.MaxValue : (now - new DateTime(long.Parse(ticks))).TotalHours;
 	}
 
 	public static void AskForReview (int launchCount, int hoursBeforeFirstPrompt, int hoursBetweenPrompts, string title, string message, string url) {
 		DateTime now = DateTime.UtcNow;
-		if (PlayerPrefs.GetString(K + "First", string.Empty).Length == 0)
-			PlayerPrefs.SetString(K + "First", now.Ticks.ToString());
-		int launches = PlayerPrefs.GetInt(K + "Launches", 0) + 1;
-		PlayerPrefs.SetInt(K + "Launches", launches);
-		if (PlayerPrefs.GetInt(K + "Done", 0) == 1 || launches < launchCount
+		if (PlayerPrefs.GetString(PREFIX + "First", string.Empty).Length == 0)
+			PlayerPrefs.SetString(PREFIX + "First", now.Ticks.ToString());
+		int launches = PlayerPrefs.GetInt(PREFIX + "Launches", 0) + 1;
+		PlayerPrefs.SetInt(PREFIX + "Launches", launches);
+		if (PlayerPrefs.GetInt(PREFIX + "Done", 0) == 1 || launches < launchCount
 			|| HoursSince("First", now) < hoursBeforeFirstPrompt || HoursSince("Last", now) < hoursBetweenPrompts)
 			return;
-		PlayerPrefs.SetString(K + "Last", now.Ticks.ToString());
+		PlayerPrefs.SetString(PREFIX + "Last", now.Ticks.ToString());
 		Action<string> answer = null;
 		answer = button => {
 			alertButtonClicked -= answer;
 			if (button != RATE) return;
-			PlayerPrefs.SetInt(K + "Done", 1);
+			PlayerPrefs.SetInt(PREFIX + "Done", 1);
 			Application.OpenURL(url);
 		};
 		alertButtonClicked += answer;
